@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace IxnoLio.WalletHunter.WpfUI.Views
+{
+    public partial class MainView : UserControl
+    {
+        /// <summary>
+        /// Markup-only view. Its layout and bindings live in the XAML.
+        /// </summary>
+        public MainView()
+        {
+            InitializeComponent();
+        }
+
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace IxnoLio.WalletHunter.WpfUI.Views
+{
+    public partial class SeedsView : UserControl
+    {
+        /// <summary>
+        /// Markup-only view. InitializeComponent builds everything the XAML declares.
+        /// </summary>
+        public SeedsView()
+        {
+            InitializeComponent();
+        }
+
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace IxnoLio.WalletHunter.WpfUI.Views
+{
+	public partial class SettingsFileTextMenuItemView : UserControl
+	{
+		/// <summary>
+		/// Markup-only view. InitializeComponent builds everything the XAML declares.
+		/// </summary>
+		public SettingsFileTextMenuItemView()
+		{
+			InitializeComponent();
+		}
+	}
+}

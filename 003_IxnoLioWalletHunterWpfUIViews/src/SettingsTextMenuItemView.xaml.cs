@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace IxnoLio.WalletHunter.WpfUI.Views
+{
+	public partial class SettingsTextMenuItemView : UserControl
+	{
+		/// <summary>
+		/// Markup-only view. Its layout and bindings live in the XAML.
+		/// </summary>
+		public SettingsTextMenuItemView()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+using IxnoLio.WalletHunter.Common;
+using IxnoLio.WalletHunter.State;
+using IxnoLio.WalletHunter.WpfUI.ViewModels;
+
+namespace IxnoLio.WalletHunter.WpfUI.Views
+{
+    public partial class StartView : UserControl
+    {
+        /// <summary>
+        /// Markup-only view. InitializeComponent builds everything the XAML declares.
+        /// </summary>
+        public StartView()
+        {
+            InitializeComponent();
+        }
+    }
+}
