@@ -1380,11 +1380,14 @@ public class Section :
             return defaultValue;
         }
 
-        return (T)Convert.ChangeType(
-            _integralTypesToConverter[type.Name](
-                value.Value,
-                0
-            ),
+        // An unparseable value gives the caller's default, which may be null.
+        object? parsedValue = _integralTypesToConverter[type.Name](
+            value.Value,
+            defaultValue!
+        );
+
+        return parsedValue == null ? defaultValue : (T)Convert.ChangeType(
+            parsedValue,
             type
         );
     }
@@ -1412,11 +1415,14 @@ public class Section :
             return defaultValue;
         }
 
-        return (T)Convert.ChangeType(
-            _floatingTypesToConverter[type.Name](
-                value.Value,
-                0
-            ),
+        // An unparseable value gives the caller's default, which may be null.
+        object? parsedValue = _floatingTypesToConverter[type.Name](
+            value.Value,
+            defaultValue!
+        );
+
+        return parsedValue == null ? defaultValue : (T)Convert.ChangeType(
+            parsedValue,
             type
         );
     }

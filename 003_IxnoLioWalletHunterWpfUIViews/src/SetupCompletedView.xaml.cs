@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using IxnoLio.WalletHunter.State;
 using IxnoLio.WalletHunter.WpfUI.ViewModels;
 
 namespace IxnoLio.WalletHunter.WpfUI.Views;

@@ -1,6 +1,4 @@
 using System.Windows.Controls;
-using IxnoLio.WalletHunter.Common;
-using IxnoLio.WalletHunter.State;
 using IxnoLio.WalletHunter.WpfUI.ViewModels;
 
 namespace IxnoLio.WalletHunter.WpfUI.Views

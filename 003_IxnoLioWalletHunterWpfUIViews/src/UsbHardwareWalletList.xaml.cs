@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using IxnoLio.WalletHunter.Common;
-using IxnoLio.WalletHunter.State;
 using IxnoLio.WalletHunter.WpfUI.ViewModels;
 
 namespace IxnoLio.WalletHunter.WpfUI.Views

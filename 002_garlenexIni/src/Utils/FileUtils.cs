@@ -5,7 +5,7 @@ namespace garlenex.Ini.Utils;
 public static class FileUtils
 {
     public static async Task WriteAllTextAsync(
-        string filePath,
+        this string filePath,
         string text,
         Encoding? encoding = null
     )
@@ -29,7 +29,7 @@ public static class FileUtils
     }
 
     public static async Task<IList<string>> ReadAllLinesAsync(
-        string filePath,
+        this string filePath,
         Encoding? encoding = null
     )
     {
@@ -58,7 +58,7 @@ public static class FileUtils
     }
 
     public static async Task AppendAllTextAsync(
-        string filePath,
+        this string filePath,
         string text,
         Encoding? encoding = null
     )
@@ -77,7 +77,7 @@ public static class FileUtils
     }
 
     public static async Task<string> ReadAllTextAsync(
-        string filePath,
+        this string filePath,
         Encoding? encoding = null
     )
     {

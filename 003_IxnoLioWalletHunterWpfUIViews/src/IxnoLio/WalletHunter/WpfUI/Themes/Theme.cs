@@ -1,0 +1,8 @@
+namespace IxnoLio.WalletHunter.WpfUI.Themes
+{
+    public enum Theme
+    {
+        Light,
+        Dark
+    }
+}

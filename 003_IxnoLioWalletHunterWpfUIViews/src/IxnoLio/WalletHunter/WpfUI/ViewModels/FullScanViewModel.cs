@@ -1,0 +1,9 @@
+namespace IxnoLio.WalletHunter.WpfUI.ViewModels
+{
+    public class FullScanViewModel : ScanScreenViewModelBase
+    {
+        public FullScanViewModel() : base(menuItemIndex: 5)
+        {
+        }
+    }
+}

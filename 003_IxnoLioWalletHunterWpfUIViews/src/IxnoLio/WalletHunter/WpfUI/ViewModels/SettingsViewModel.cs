@@ -1,0 +1,9 @@
+namespace IxnoLio.WalletHunter.WpfUI.ViewModels
+{
+    public class SettingsViewModel : ScreenViewModelBase
+    {
+        public SettingsViewModel() : base(menuItemIndex: 9)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace IxnoLio.WalletHunter.WpfUI.ViewModels
+{
+    public class WalletsViewModel : ScanScreenViewModelBase
+    {
+        public WalletsViewModel() : base(menuItemIndex: 4)
+        {
+        }
+    }
+}
