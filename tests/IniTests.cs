@@ -106,9 +106,9 @@ public class IniTests
         Assert.False(section.SetString("flag", "TRUE").GetBoolean("flag", true));
         Assert.True(section.GetBoolean("empty", true));
 
-        var section2 = (Section)section;
-        Assert.Throws<ArgumentException>(() => section2.GetIntegralNumber<float>("missing"));
-        Assert.Throws<ArgumentException>(() => section2.GetFloatingNumber<int>("missing"));
+        var concreteSection = (Section)section;
+        Assert.Throws<ArgumentException>(() => concreteSection.GetIntegralNumber<float>("missing"));
+        Assert.Throws<ArgumentException>(() => concreteSection.GetFloatingNumber<int>("missing"));
     }
 
     [Fact]
