@@ -16,14 +16,7 @@ namespace IxnoLio.WalletHunter.WpfUI.ViewModels
         /// <summary>
         /// Leaving the host leaves the child it shows, which stays shown for the next activation.
         /// </summary>
-        public virtual async Task DeactivateAsync()
-        {
-            if (ActiveScreen is not null)
-            {
-                await BeforeDeactivateChildAsync(ActiveScreen);
-                await ActiveScreen.DeactivateAsync();
-            }
-        }
+        public virtual Task DeactivateAsync() => LeaveActiveScreenAsync();
 
         public virtual Task BeforeActivateChildAsync(IScreen screen) => Task.CompletedTask;
 
@@ -34,16 +27,24 @@ namespace IxnoLio.WalletHunter.WpfUI.ViewModels
         /// </summary>
         public async Task SwitchScreenAsync<T>() where T : IScreen, new()
         {
-            if (ActiveScreen is not null)
-            {
-                await BeforeDeactivateChildAsync(ActiveScreen);
-                await ActiveScreen.DeactivateAsync();
-            }
+            await LeaveActiveScreenAsync();
 
             T screen = new T();
             await BeforeActivateChildAsync(screen);
             ActiveScreen = screen;
             await screen.ActivateAsync();
+        }
+
+        /// <summary>
+        /// Deactivates the shown screen, if any, after its hook.
+        /// </summary>
+        private async Task LeaveActiveScreenAsync()
+        {
+            if (ActiveScreen is not null)
+            {
+                await BeforeDeactivateChildAsync(ActiveScreen);
+                await ActiveScreen.DeactivateAsync();
+            }
         }
     }
 }
