@@ -22,6 +22,15 @@ public sealed class MainViewModelTests : IDisposable
 
     private readonly string _folder = Directory.CreateTempSubdirectory("wallethunter-tests-").FullName;
     private readonly List<MainViewModel> _viewModels = new();
+    private readonly Translator _translator;
+    private IIniFile? _iniFile;
+
+    public MainViewModelTests()
+    {
+        string langPath = Path.Combine(_folder, "en.lang");
+        File.WriteAllLines(langPath, Keys.Select(key => $"Sidebar.{key}=T-{key}"));
+        _translator = new Translator(langPath);
+    }
 
     public void Dispose()
     {
@@ -32,8 +41,6 @@ public sealed class MainViewModelTests : IDisposable
 
         Directory.Delete(_folder, recursive: true);
     }
-
-    private IIniFile? _iniFile;
 
     private string IniPath => Path.Combine(_folder, "settings.ini");
 
@@ -46,10 +53,8 @@ public sealed class MainViewModelTests : IDisposable
             File.WriteAllText(IniPath, iniText);
         }
 
-        string langPath = Path.Combine(_folder, "en.lang");
-        File.WriteAllLines(langPath, Keys.Select(key => $"Sidebar.{key}=T-{key}"));
         _iniFile = new IniFile(IniPath).Load();
-        var vm = new MainViewModel(_iniFile, new Translator(langPath), new DialogService());
+        var vm = new MainViewModel(_iniFile, _translator, new DialogService());
         _viewModels.Add(vm);
         return vm;
     }
