@@ -52,6 +52,11 @@ public sealed class IniFileTests : IDisposable
         Assert.Equal(missingFolder, new IniFile(missingFolder).Load().FilePath);
         Assert.Empty((await new IniFile(missingFolder).LoadAsync()).Sections);
 
+        // The instance loads give back the same configured file, whichever part is missing.
+        IIniFile configured = new IniFile(missingFolder, lineTerminator: "\n").WithMailSection();
+        Assert.Same(configured, configured.Load());
+        Assert.Same(configured, await configured.LoadAsync());
+
         await Assert.ThrowsAsync<FileNotFoundException>(() => IniFile.LoadAsync(missingFile, strict: true));
         await Assert.ThrowsAsync<DirectoryNotFoundException>(() => IniFile.LoadAsync(missingFolder, strict: true));
         Assert.Throws<FileNotFoundException>(() => new IniFile(missingFile).Load(strict: true));
@@ -126,6 +131,10 @@ public sealed class IniFileTests : IDisposable
         var mail = (IMailSection)file["Mail"];
         Assert.Equal((25, false), (mail.Port, mail.UseSsl));
         Assert.Equal("ftp.local", ((IFtpSection)file["Ftp"]).Host);
+
+        // Typed properties are read after the section's entries, so an empty value gets the default.
+        file.Load("[Mail]\nHost=\nPort=\nSsl=");
+        Assert.Equal(("127.0.0.1", 587, true), (mail.Host, mail.Port, mail.UseSsl));
 
         Assert.Throws<InvalidCastException>(() => file.WithLoginSection("Plain"));
         Assert.Throws<InvalidCastException>(() => file.WithDatabaseSection("Plain"));

@@ -79,6 +79,7 @@ public class IniTests
         ISection section = ini["A"].SetNullableDecimal("nm", 1.5m).SetNullableBoolean("nb", false);
         Assert.Equal(1.5m, section.GetNullableDecimal("nm"));
         Assert.False(section.GetNullableBoolean("nb"));
+        Assert.Null(section.SetNullableBoolean("nb", null).GetNullableBoolean("nb"));
         Assert.Equal(5, section.GetInt("missing", 5));
         Assert.Equal(9, ini.GetInt("NoSuchSection", "i", 9));
     }
@@ -194,6 +195,11 @@ public class IniTests
         Assert.Equal("[A]\nk=v", sectionCopy.ToString());
         Assert.NotSame(ini["A"], sectionCopy);
         Assert.Equal(ini.ToString(), iniCopy.ToString());
+
+        // Edits to a copy leave the original alone.
+        sectionCopy.SetString("k", "changed").AddEntry("added");
+        iniCopy.SetString("A", "k", "changed").AddSection("Added");
+        Assert.Equal("[A]\nk=v", ini.ToString());
 
         IIniFile file = ini.ToFile("copy.ini");
         ini.AddSection("Later");

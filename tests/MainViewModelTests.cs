@@ -93,9 +93,17 @@ public sealed class MainViewModelTests : IDisposable
         MainViewModel vm = Create();
         await vm.ActivateAsync();
         var files = (FilesViewModel)vm.ActiveScreen!;
+        var requeried = new List<int>();
+        for (int index = 0; index < vm.AllMenuItems.Count; index++)
+        {
+            int itemIndex = index;
+            vm.AllMenuItems[index].Command.CanExecuteChanged += (_, _) => requeried.Add(itemIndex);
+        }
 
         files.IsScanning = true;
         Assert.True(vm.IsAnyScanRunning);
+        // Every screen entry, Help and Settings included, tells the view to query it again.
+        Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 8, 9 }, requeried.Order());
         // Only the two entries that open something outside the program stay enabled.
         Assert.Equal(
             new[] { false, false, false, false, false, false, true, true, false, false },

@@ -256,7 +256,7 @@ public class Section :
     /// Backing store for all entries. It is protected so derived sections such as DatabaseSection
     /// can reach an entry directly.
     /// </summary>
-    protected IDictionary<string, IEntry> _entries { get; }
+    protected IDictionary<string, IEntry> _entries { get; private set; }
     private string _name;
     private string _lineTerminator;
 
@@ -487,6 +487,8 @@ public class Section :
     {
         Section retVal = (Section)MemberwiseClone();
         retVal.Encryptor = Encryptor;
+        // The clone gets its own entries, so edits to either section do not reach the other.
+        retVal._entries = _entries.ToDictionary(entry => entry.Key, entry => (IEntry)entry.Value.Clone());
 
         return retVal;
     }
@@ -758,7 +760,7 @@ public class Section :
         bool? value
     )
     {
-        string stringifiedValue = !value.HasValue ? "0" : (value.Value ? "1" : "0");
+        string stringifiedValue = !value.HasValue ? string.Empty : (value.Value ? "1" : "0");
 
         if (_entries.TryGetValue(
                 key,

@@ -466,6 +466,7 @@ namespace garlenex.Ini.Models
             // repeated names are merged instead of rejected.
             var sections = text.Split(new[] { LineTerminator }, StringSplitOptions.None);
             ISection section = null;
+            var loadedSections = new List<ISection>();
 
             int cc = sections.Length;
             if (cc == 0)
@@ -520,37 +521,8 @@ namespace garlenex.Ini.Models
                     _sections.TryGetValue(sectionName, out section);
                     if (section == null)
                         section = new Section(sectionName, LineTerminator);
+                    loadedSections.Add(section);
 
-                    // allow extra functionality for known section names
-                    switch (section)
-                    {
-                        case LoginSection loginSection:
-                            loginSection.User = loginSection.GetString(loginSection.UserKey, "");
-                            loginSection.Password = loginSection.GetString(loginSection.PasswordKey, "");
-                            break;
-                        case DatabaseSection dbSection:
-                            dbSection.Host = dbSection.GetString(dbSection.HostKey, "127.0.0.1");
-                            dbSection.Port = dbSection.GetInt(dbSection.PortKey, 3306);
-                            dbSection.Database = dbSection.GetString(dbSection.DatabaseKey, "");
-                            dbSection.User = dbSection.GetString(dbSection.UserKey, "root");
-                            dbSection.Password = dbSection.GetString(dbSection.PasswordKey, "");
-                            break;
-                        case FtpSection ftpSection:
-                            ftpSection.Host = ftpSection.GetString(ftpSection.HostKey, "127.0.0.1");
-                            ftpSection.Port = ftpSection.GetInt(ftpSection.PortKey, 21);
-                            ftpSection.Path = ftpSection.GetString(ftpSection.PathKey, "");
-                            ftpSection.User = ftpSection.GetString(ftpSection.UserKey, "");
-                            ftpSection.Password = ftpSection.GetString(ftpSection.PasswordKey, "");
-                            break;
-                        case MailSection mailSection:
-                            mailSection.Host = mailSection.GetString(mailSection.HostKey, "127.0.0.1");
-                            mailSection.Port = mailSection.GetInt(mailSection.PortKey, 587);
-                            mailSection.User = mailSection.GetString(mailSection.UserKey, "");
-                            mailSection.Password = mailSection.GetString(mailSection.PasswordKey, "");
-                            mailSection.Sender = mailSection.GetString(mailSection.SenderKey, "");
-                            mailSection.UseSsl = mailSection.GetBoolean(mailSection.UseSslKey, true);
-                            break;
-                    }
                 }
             }
 
@@ -558,6 +530,40 @@ namespace garlenex.Ini.Models
             // a section that is already present.
             if (section != null)
                 TryAddSection(section);
+
+            foreach (ISection loadedSection in loadedSections)
+            {
+                // allow extra functionality for known section names, once their entries are parsed
+                switch (loadedSection)
+                {
+                    case LoginSection loginSection:
+                        loginSection.User = loginSection.GetString(loginSection.UserKey, "");
+                        loginSection.Password = loginSection.GetString(loginSection.PasswordKey, "");
+                        break;
+                    case DatabaseSection dbSection:
+                        dbSection.Host = dbSection.GetString(dbSection.HostKey, "127.0.0.1");
+                        dbSection.Port = dbSection.GetInt(dbSection.PortKey, 3306);
+                        dbSection.Database = dbSection.GetString(dbSection.DatabaseKey, "");
+                        dbSection.User = dbSection.GetString(dbSection.UserKey, "root");
+                        dbSection.Password = dbSection.GetString(dbSection.PasswordKey, "");
+                        break;
+                    case FtpSection ftpSection:
+                        ftpSection.Host = ftpSection.GetString(ftpSection.HostKey, "127.0.0.1");
+                        ftpSection.Port = ftpSection.GetInt(ftpSection.PortKey, 21);
+                        ftpSection.Path = ftpSection.GetString(ftpSection.PathKey, "");
+                        ftpSection.User = ftpSection.GetString(ftpSection.UserKey, "");
+                        ftpSection.Password = ftpSection.GetString(ftpSection.PasswordKey, "");
+                        break;
+                    case MailSection mailSection:
+                        mailSection.Host = mailSection.GetString(mailSection.HostKey, "127.0.0.1");
+                        mailSection.Port = mailSection.GetInt(mailSection.PortKey, 587);
+                        mailSection.User = mailSection.GetString(mailSection.UserKey, "");
+                        mailSection.Password = mailSection.GetString(mailSection.PasswordKey, "");
+                        mailSection.Sender = mailSection.GetString(mailSection.SenderKey, "");
+                        mailSection.UseSsl = mailSection.GetBoolean(mailSection.UseSslKey, true);
+                        break;
+                }
+            }
 
             return this;
         }
@@ -1490,10 +1496,10 @@ namespace garlenex.Ini.Models
         /// <returns>An <c>Ini</c> instance</returns>
         public object Clone()
         {
-            // MemberwiseClone copies the reference to _sections, so the clone and the original
-            // share one section dictionary. Adding or removing sections in either is visible in
-            // both. Only LineTerminator and Encryptor are independent.
-            return (Ini)MemberwiseClone();
+            // The clone gets its own cloned sections, so edits to either Ini do not reach the other.
+            var clone = (Ini)MemberwiseClone();
+            clone._sections = _sections.ToDictionary(section => section.Key, section => (ISection)section.Value.Clone());
+            return clone;
         }
 
 

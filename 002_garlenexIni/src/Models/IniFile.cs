@@ -161,14 +161,12 @@ namespace garlenex.Ini.Models
                 return Load(input);
             }catch(FileNotFoundException){
                 if(strict){throw;}
-                // For a missing file this same instance comes back unchanged, with no sections
-                // cleared.
+                // For a missing file or directory this same instance comes back unchanged, with no
+                // sections cleared.
                 return this;
             }catch(DirectoryNotFoundException){
                 if(strict){throw;}
-                // A missing directory instead yields a new empty instance that keeps the path and
-                // encoding but not this line terminator or these sections.
-                return new IniFile(FilePath, Encoding);
+                return this;
             }
         }
 
@@ -178,8 +176,8 @@ namespace garlenex.Ini.Models
         /// <inheritdoc />
         public new async Task<IIniFile> LoadAsync(bool strict = false)
         {
-            // Parses into this instance; the missing-file paths match the blocking Load, including
-            // the new instance for a missing directory.
+            // Parses into this instance; the missing-file and missing-directory paths match the
+            // blocking Load.
             try {
                 var input = await FilePath.ReadAllTextAsync(Encoding).ConfigureAwait(false);
                 Load(input);
@@ -189,7 +187,7 @@ namespace garlenex.Ini.Models
                 return this;
             }catch(DirectoryNotFoundException){
                 if(strict){throw;}
-                return new IniFile(FilePath, Encoding);
+                return this;
             }
         }
 

@@ -50,7 +50,9 @@ namespace IxnoLio.WalletHunter.WpfUI.ViewModels
             nameof(OpenKeysCommand),
             nameof(OpenSeedsCommand),
             nameof(OpenWalletsCommand),
-            nameof(OpenFullScanCommand))]
+            nameof(OpenFullScanCommand),
+            nameof(OpenHelpCommand),
+            nameof(OpenSettingsCommand))]
         private bool _isAnyScanRunning;
 
         public bool IsNoScanRunning => !IsAnyScanRunning;
