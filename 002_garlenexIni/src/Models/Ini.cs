@@ -466,7 +466,7 @@ namespace garlenex.Ini.Models
             // repeated names are merged instead of rejected.
             var sections = text.Split(new[] { LineTerminator }, StringSplitOptions.None);
             ISection section = null;
-            var loadedSections = new List<ISection>();
+            var loadedSections = new HashSet<ISection>();
 
             int cc = sections.Length;
             if (cc == 0)
