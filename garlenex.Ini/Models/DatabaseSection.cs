@@ -106,9 +106,8 @@ public class DatabaseSection : Section, IDatabaseSection
                 value
             );
 
-            // DefaultSectionName is used because its text, "Database", is this property's name;
-            // DefaultDatabaseKey is "Name".
-            NotifyOfPropertyChange(DefaultSectionName);
+            // Notified under the property's own name, as DefaultDatabaseKey is "Name".
+            NotifyOfPropertyChange(nameof(Database));
         }
     }
 

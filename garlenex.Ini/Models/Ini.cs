@@ -443,7 +443,7 @@ namespace garlenex.Ini.Models
         /// </summary>
         /// <param name="filePath">Location for the new object to be locared at</param>
         /// <returns>An <c>IIniFile</c> instance</returns>
-        public IIniFile ToFile(string filePath = ".\\settings.ini")
+        public IIniFile ToFile(string filePath = IniFile.DefaultConfigFileName)
         {
             // The file starts empty and receives clones of each section, so later edits to this
             // Ini do not reach the returned file, and vice versa.
@@ -537,30 +537,30 @@ namespace garlenex.Ini.Models
                 switch (loadedSection)
                 {
                     case LoginSection loginSection:
-                        loginSection.User = loginSection.GetString(loginSection.UserKey, "");
-                        loginSection.Password = loginSection.GetString(loginSection.PasswordKey, "");
+                        loginSection.User = loginSection.GetString(loginSection.UserKey, LoginSection.DefaultUser);
+                        loginSection.Password = loginSection.GetString(loginSection.PasswordKey, LoginSection.DefaultPassword);
                         break;
                     case DatabaseSection dbSection:
-                        dbSection.Host = dbSection.GetString(dbSection.HostKey, "127.0.0.1");
-                        dbSection.Port = dbSection.GetInt(dbSection.PortKey, 3306);
-                        dbSection.Database = dbSection.GetString(dbSection.DatabaseKey, "");
-                        dbSection.User = dbSection.GetString(dbSection.UserKey, "root");
-                        dbSection.Password = dbSection.GetString(dbSection.PasswordKey, "");
+                        dbSection.Host = dbSection.GetString(dbSection.HostKey, DatabaseSection.DefaultHost);
+                        dbSection.Port = dbSection.GetInt(dbSection.PortKey, DatabaseSection.DefaultPort);
+                        dbSection.Database = dbSection.GetString(dbSection.DatabaseKey, DatabaseSection.DefaultDatabase);
+                        dbSection.User = dbSection.GetString(dbSection.UserKey, DatabaseSection.DefaultUser);
+                        dbSection.Password = dbSection.GetString(dbSection.PasswordKey, DatabaseSection.DefaultPassword);
                         break;
                     case FtpSection ftpSection:
-                        ftpSection.Host = ftpSection.GetString(ftpSection.HostKey, "127.0.0.1");
-                        ftpSection.Port = ftpSection.GetInt(ftpSection.PortKey, 21);
-                        ftpSection.Path = ftpSection.GetString(ftpSection.PathKey, "");
-                        ftpSection.User = ftpSection.GetString(ftpSection.UserKey, "");
-                        ftpSection.Password = ftpSection.GetString(ftpSection.PasswordKey, "");
+                        ftpSection.Host = ftpSection.GetString(ftpSection.HostKey, FtpSection.DefaultHost);
+                        ftpSection.Port = ftpSection.GetInt(ftpSection.PortKey, FtpSection.DefaultPort);
+                        ftpSection.Path = ftpSection.GetString(ftpSection.PathKey, FtpSection.DefaultPath);
+                        ftpSection.User = ftpSection.GetString(ftpSection.UserKey, FtpSection.DefaultUser);
+                        ftpSection.Password = ftpSection.GetString(ftpSection.PasswordKey, FtpSection.DefaultPassword);
                         break;
                     case MailSection mailSection:
-                        mailSection.Host = mailSection.GetString(mailSection.HostKey, "127.0.0.1");
-                        mailSection.Port = mailSection.GetInt(mailSection.PortKey, 587);
-                        mailSection.User = mailSection.GetString(mailSection.UserKey, "");
-                        mailSection.Password = mailSection.GetString(mailSection.PasswordKey, "");
-                        mailSection.Sender = mailSection.GetString(mailSection.SenderKey, "");
-                        mailSection.UseSsl = mailSection.GetBoolean(mailSection.UseSslKey, true);
+                        mailSection.Host = mailSection.GetString(mailSection.HostKey, MailSection.DefaultHost);
+                        mailSection.Port = mailSection.GetInt(mailSection.PortKey, MailSection.DefaultPort);
+                        mailSection.User = mailSection.GetString(mailSection.UserKey, MailSection.DefaultUser);
+                        mailSection.Password = mailSection.GetString(mailSection.PasswordKey, MailSection.DefaultPassword);
+                        mailSection.Sender = mailSection.GetString(mailSection.SenderKey, MailSection.DefaultSender);
+                        mailSection.UseSsl = mailSection.GetBoolean(mailSection.UseSslKey, MailSection.DefaultUseSsl);
                         break;
                 }
             }
@@ -1348,8 +1348,8 @@ namespace garlenex.Ini.Models
         /// <param name="passwordEncryptor">An instance of <see cref="IEncryptor"/></param>
         /// <returns>An <c>Ini</c> instance</returns>
         public IIni WithLoginSection(
-            string sectionName = "Login", 
-            string userKey = "User", string passwordKey = "Password",
+            string sectionName = LoginSection.DefaultSectionName,
+            string userKey = LoginSection.DefaultUserKey, string passwordKey = LoginSection.DefaultPasswordKey,
             IEncryptor passwordEncryptor = null)
         {
             // A missing section is created as the specialised type with the given keys and
@@ -1385,8 +1385,9 @@ namespace garlenex.Ini.Models
         /// <param name="passwordEncryptor">An instance of <see cref="IEncryptor"/></param>
         /// <returns>An <c>Ini</c> instance</returns>
         public IIni WithDatabaseSection(
-            string sectionName = "Database", string hostKey = "Host", string portKey = "Port", string databaseKey = "Name", 
-            string userKey = "User", string passwordKey = "Password",
+            string sectionName = DatabaseSection.DefaultSectionName, string hostKey = DatabaseSection.DefaultHostKey,
+            string portKey = DatabaseSection.DefaultPortKey, string databaseKey = DatabaseSection.DefaultDatabaseKey,
+            string userKey = DatabaseSection.DefaultUserKey, string passwordKey = DatabaseSection.DefaultPasswordKey,
             IEncryptor passwordEncryptor = null)
         {
             if (!_sections.TryGetValue(sectionName, out ISection section))
@@ -1423,8 +1424,9 @@ namespace garlenex.Ini.Models
         /// <param name="passwordEncryptor">An instance of <see cref="IEncryptor"/></param>
         /// <returns>An <c>Ini</c> instance</returns>
         public IIni WithFtpSection(
-            string sectionName = "Ftp", string hostKey = "Host", string portKey = "Port", string pathKey = "Path", 
-            string userKey = "User", string passwordKey = "Password",
+            string sectionName = FtpSection.DefaultSectionName, string hostKey = FtpSection.DefaultHostKey,
+            string portKey = FtpSection.DefaultPortKey, string pathKey = FtpSection.DefaultPathKey,
+            string userKey = FtpSection.DefaultUserKey, string passwordKey = FtpSection.DefaultPasswordKey,
             IEncryptor passwordEncryptor = null)
         {
             if (!_sections.TryGetValue(sectionName, out ISection section))
@@ -1462,8 +1464,10 @@ namespace garlenex.Ini.Models
         /// <param name="passwordEncryptor">An instance of <see cref="IEncryptor"/></param>
         /// <returns>An <c>Ini</c> instance</returns>
         public IIni WithMailSection(
-            string sectionName = "Mail", string hostKey = "Host", string portKey = "Port", 
-            string userKey = "User", string passwordKey = "Password", string senderKey = "Sender", string useSslKey = "Ssl",
+            string sectionName = MailSection.DefaultSectionName, string hostKey = MailSection.DefaultHostKey,
+            string portKey = MailSection.DefaultPortKey, string userKey = MailSection.DefaultUserKey,
+            string passwordKey = MailSection.DefaultPasswordKey, string senderKey = MailSection.DefaultSenderKey,
+            string useSslKey = MailSection.DefaultUseSslKey,
             IEncryptor passwordEncryptor = null)
         {
             if (!_sections.TryGetValue(sectionName, out ISection section))

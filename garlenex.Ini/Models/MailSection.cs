@@ -111,7 +111,7 @@ namespace garlenex.Ini.Models {
                 if(GetBoolean(UseSslKey)==value){return;}
 
                 SetBoolean(UseSslKey, value);
-                NotifyOfPropertyChange("UseSsl");
+                NotifyOfPropertyChange(nameof(UseSsl));
             }
         }
 
