@@ -486,7 +486,6 @@ public class Section :
     public object Clone()
     {
         Section retVal = (Section)MemberwiseClone();
-        retVal.Encryptor = Encryptor;
         // The clone gets its own entries, so edits to either section do not reach the other.
         retVal._entries = _entries.ToDictionary(entry => entry.Key, entry => (IEntry)entry.Value.Clone());
 

@@ -102,9 +102,7 @@ namespace garlenex.Ini.Models
         {
             // Key and value are strings and the encryptor is shared by reference, so the shallow
             // copy already carries all state.
-            Entry clone = (Entry)this.MemberwiseClone();
-            clone.Encryptor = this.Encryptor;
-            return clone;
+            return this.MemberwiseClone();
         }
 
         #endregion

@@ -118,14 +118,14 @@ namespace garlenex.Ini.Models
             string[] iniContentLines = iniContents.Split(new string[] { parsedFile.LineTerminator }, StringSplitOptions.None);
             ISection section = null;
 
-            int cc = iniContentLines.Length;
+            int lineCount = iniContentLines.Length;
             // String.Split always returns at least one element, even for an empty string, so this
             // early return only guards the loop's precondition.
-            if (cc == 0)
+            if (lineCount == 0)
                 return parsedFile;
-            for (int c = 0; c < cc; c++)
+            for (int lineIndex = 0; lineIndex < lineCount; lineIndex++)
             {
-                string iniLine = iniContentLines[c];
+                string iniLine = iniContentLines[lineIndex];
                 // Lines shorter than 3 characters are dropped before any other test. This is why
                 // "[]" never becomes a section with an empty name, and why one- or two-character
                 // entries such as "a=" are ignored.
@@ -156,7 +156,7 @@ namespace garlenex.Ini.Models
                     // When the final line is an entry, the section is stored here. The
                     // TryAddSection after the loop then sees the name already present and returns
                     // false instead of adding it twice.
-                    if (c == (cc - 1)) parsedFile.AddSection(section);
+                    if (lineIndex == (lineCount - 1)) parsedFile.AddSection(section);
                 }
                 else if (IsSectionLine(iniLine))
                 {
@@ -464,16 +464,16 @@ namespace garlenex.Ini.Models
         {
             // Parses into this instance rather than a new one. Existing sections are kept, and
             // repeated names are merged instead of rejected.
-            var sections = text.Split(new[] { LineTerminator }, StringSplitOptions.None);
+            var iniContentLines = text.Split(new[] { LineTerminator }, StringSplitOptions.None);
             ISection section = null;
             var loadedSections = new HashSet<ISection>();
 
-            int cc = sections.Length;
-            if (cc == 0)
+            int lineCount = iniContentLines.Length;
+            if (lineCount == 0)
                 return this;
-            for (int c = 0; c < cc; c++)
+            for (int lineIndex = 0; lineIndex < lineCount; lineIndex++)
             {
-                string iniLine = sections[c];
+                string iniLine = iniContentLines[lineIndex];
                 
                 // skip comment lines
                 if (iniLine.Length > 0)
@@ -504,7 +504,7 @@ namespace garlenex.Ini.Models
                         // reused or repeated section is overwritten.
                         section.SetString(srcKey, srcVal);
 
-                        if (c == (cc - 1))
+                        if (lineIndex == (lineCount - 1))
                             TryAddSection(section);
                     }
                 }
