@@ -89,20 +89,20 @@ namespace IxnoLio.WalletHunter.WpfUI.ViewModels
 
             _topMenuItems = new ObservableCollection<MenuItemViewModel>()
             {
-                new ($"{_translator.Translate("Sidebar.Files")}", "Solid_Copy", OpenFilesCommand, false),
-                new ($"{_translator.Translate("Sidebar.BrowserHistory")}", "Solid_ClockRotateLeft", OpenBrowserCommand, false),
-                new ($"{_translator.Translate("Sidebar.Keys")}", "Solid_Key", OpenKeysCommand, false),
-                new ($"{_translator.Translate("Sidebar.Seeds")}", "Solid_Seedling", OpenSeedsCommand, false),
-                new ($"{_translator.Translate("Sidebar.HardwareWallets")}", "Solid_HardDrive", OpenWalletsCommand, false),
-                new ($"{_translator.Translate("Sidebar.FullScan")}", "Solid_Fingerprint", OpenFullScanCommand, false),
-                new ($"{_translator.Translate("Sidebar.OpenExportsFolder")}", "Solid_Folder", OpenExportsFolderCommand, true),
-                new ($"{_translator.Translate("Sidebar.BuyProVersion")}", "Solid_Unlock", OpenWebsiteCommand, true)
+                new (_translator.Translate("Sidebar.Files"), "Solid_Copy", OpenFilesCommand, false),
+                new (_translator.Translate("Sidebar.BrowserHistory"), "Solid_ClockRotateLeft", OpenBrowserCommand, false),
+                new (_translator.Translate("Sidebar.Keys"), "Solid_Key", OpenKeysCommand, false),
+                new (_translator.Translate("Sidebar.Seeds"), "Solid_Seedling", OpenSeedsCommand, false),
+                new (_translator.Translate("Sidebar.HardwareWallets"), "Solid_HardDrive", OpenWalletsCommand, false),
+                new (_translator.Translate("Sidebar.FullScan"), "Solid_Fingerprint", OpenFullScanCommand, false),
+                new (_translator.Translate("Sidebar.OpenExportsFolder"), "Solid_Folder", OpenExportsFolderCommand, true),
+                new (_translator.Translate("Sidebar.BuyProVersion"), "Solid_Unlock", OpenWebsiteCommand, true)
             };
 
             _bottomMenuItems = new ObservableCollection<MenuItemViewModel>()
             {
-                new ($"{_translator.Translate("Sidebar.Help")}", "Solid_Question", OpenHelpCommand, false),
-                new ($"{_translator.Translate("Sidebar.Settings")}", "Solid_Gear", OpenSettingsCommand, false),
+                new (_translator.Translate("Sidebar.Help"), "Solid_Question", OpenHelpCommand, false),
+                new (_translator.Translate("Sidebar.Settings"), "Solid_Gear", OpenSettingsCommand, false),
             };
 
             // AllMenuItems holds the top items followed by the bottom items.
